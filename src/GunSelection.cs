@@ -102,7 +102,7 @@ public class GunSelection : MonoBehaviour {
 			if(hit.collider.gameObject == buyButton)
 			{
 				//Buy button clicked
-				
+				CheckLocked(Currentindex);
 			}
 			
 			if(hit.collider.gameObject == backButton)

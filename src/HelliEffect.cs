@@ -35,9 +35,7 @@ public class HelliEffect : MonoBehaviour {
 					Debug.Log("Transform is here");
 					continue;
 				}
-				// GetComponent returns the first MonoBehaviour on the object, so every pass
-				// disables the same script and not c itself.
-				MonoBehaviour m = c.GetComponent<MonoBehaviour>();
+				Behaviour m = (Behaviour)c;
 				m.enabled = false;
 				Debug.Log(m.GetComponent<MonoBehaviour>().name);
 			}

@@ -30,6 +30,11 @@ public class HelliFollow : MonoBehaviour {
 		// on every frame.
 		StartCoroutine("HelliFanOff", 1.0f);
 
+		if(isFollow)
+		{
+			mySelf.position = Vector3.MoveTowards(mySelf.position, target.position, speed * Time.deltaTime);
+		}
+
 		if(fadeOutMusicCheck)
 		{
 			FadeOut();
@@ -56,10 +61,10 @@ public class HelliFollow : MonoBehaviour {
 
 	void FadeOut()
 	{
-		// Only the private field is lowered here; no audio source volume is changed.
 		if(audio1Volume > 0.1f)
 		{
 			audio1Volume -= 0.2f * Time.deltaTime;
+			hellisound.volume = audio1Volume;
 		}
 		else
 		{
