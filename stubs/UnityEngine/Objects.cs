@@ -88,10 +88,13 @@ namespace UnityEngine
 			return c;
 		}
 
+		// A script's method by name, private or public, as the engine finds its messages and coroutines.
+		internal MethodInfo Method(string name) => GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+
 		// Calls a message method (Awake, Start, Update, OnCollisionEnter) where the script has one.
 		internal void Send(string message, params object[] args)
 		{
-			MethodInfo m = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo m = Method(message);
 			if (m != null)
 			{
 				Host.Run(() => m.Invoke(this, args));
@@ -108,8 +111,7 @@ namespace UnityEngine
 	{
 		public void StartCoroutine(string methodName, object value = null)
 		{
-			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			Host.Resume(this, (IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
+			Host.Resume(this, (IEnumerator)Method(methodName).Invoke(this, value == null ? null : new[] { value }));
 		}
 
 		public static void print(object message) => Debug.Log(message);
