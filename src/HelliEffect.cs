@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 
 /// <summary>
-/// Keeps a list of every other component on this object so Return can switch them off.
+/// Keeps a list of every other component on this object so Return can switch off each Behaviour among them.
 /// </summary>
 public class HelliEffect : MonoBehaviour {
 
@@ -35,7 +35,12 @@ public class HelliEffect : MonoBehaviour {
 					Debug.Log("Transform is here");
 					continue;
 				}
-				Behaviour m = (Behaviour)c;
+				// A collider, rigidbody or mesh is no Behaviour and is left as it is.
+				Behaviour m = c as Behaviour;
+				if(m == null)
+				{
+					continue;
+				}
 				m.enabled = false;
 				Debug.Log(m.GetComponent<MonoBehaviour>().name);
 			}

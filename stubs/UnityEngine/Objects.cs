@@ -204,7 +204,7 @@ namespace UnityEngine
 		// OnCollisionEnter goes to both objects when two colliders begin to overlap and one has a Rigidbody.
 		static void Collide()
 		{
-			Collider[] cs = Live<Collider>().Where(c => c.enabled).ToArray();
+			Collider[] cs = Live<Collider>();
 			for (int i = 0; i < cs.Length; i++)
 			{
 				for (int j = i + 1; j < cs.Length; j++)

@@ -81,7 +81,7 @@ namespace UnityEngine
 	}
 
 	// A box of the size the host sets, centred on its object and not turned with it.
-	public class Collider : Behaviour
+	public class Collider : Component
 	{
 		public Vector3 size = new Vector3(1, 1, 1);
 
@@ -122,7 +122,7 @@ namespace UnityEngine
 		{
 			direction = new Vector3(N.Vector3.Normalize(direction.n));
 			hitInfo = new RaycastHit();
-			foreach (Collider c in Host.Live<Collider>().Where(c => c.enabled))
+			foreach (Collider c in Host.Live<Collider>())
 			{
 				float? distance = c.Cast(origin, direction);
 				if (distance <= maxDistance)
