@@ -77,7 +77,7 @@ public class BulletHit : MonoBehaviour
 		{
 		case LevelSelect.Level1:
 			targetscore = 1000;
-			if(scoreUp >= 1000)
+			if(scoreUp >= targetscore)
 			{
 				// The level flag makes sure the "pp" object is hidden only once, because
 				// FindWithTag returns null once it is inactive and the next frame would throw.
@@ -115,7 +115,7 @@ public class BulletHit : MonoBehaviour
 			break;
 		case LevelSelect.Level2:
 			targetscore = 1500;
-			if(scoreUp >= 1500)
+			if(scoreUp >= targetscore)
 			{
 				if(!level2)
 				{
@@ -148,7 +148,7 @@ public class BulletHit : MonoBehaviour
 			break;
 		case LevelSelect.Level3:
 			targetscore = 2000;
-			if(scoreUp >= 2000)
+			if(scoreUp >= targetscore)
 			{
 				if(!level3)
 				{
@@ -181,7 +181,7 @@ public class BulletHit : MonoBehaviour
 			break;
 		case LevelSelect.Level4:
 			targetscore = 2500;
-			if(scoreUp >= 2500)
+			if(scoreUp >= targetscore)
 			{
 				if(!level4)
 				{
@@ -214,7 +214,7 @@ public class BulletHit : MonoBehaviour
 			break;
 		case LevelSelect.Level5:
 			targetscore = 3000;
-			if(scoreUp >= 3000)
+			if(scoreUp >= targetscore)
 			{
 				if(!level5)
 				{
