@@ -100,9 +100,9 @@ public class BulletHit : MonoBehaviour
 				spwnr.SetActive(false);
 				if (!isDestroy)
 				{
-					foreach (GameObject enemies in Enemies)
+					foreach (GameObject enemy in Enemies)
 					{
-						Destroy (enemies);
+						Destroy (enemy);
 					}
 				}
 				// Only raises the unlock; a player who already unlocked a later level keeps it.
@@ -134,9 +134,9 @@ public class BulletHit : MonoBehaviour
 				
 				if (!isDestroy)
 				{
-					foreach (GameObject enemies in Enemies)
+					foreach (GameObject enemy in Enemies)
 					{
-						Destroy (enemies);
+						Destroy (enemy);
 					}
 				}
 				if(levels < 3)
@@ -167,9 +167,9 @@ public class BulletHit : MonoBehaviour
 				
 				if (!isDestroy)
 				{
-					foreach (GameObject enemies in Enemies)
+					foreach (GameObject enemy in Enemies)
 					{
-						Destroy (enemies);
+						Destroy (enemy);
 					}
 				}
 				if(levels < 4)
@@ -200,9 +200,9 @@ public class BulletHit : MonoBehaviour
 				
 				if (!isDestroy)
 				{
-					foreach (GameObject enemies in Enemies)
+					foreach (GameObject enemy in Enemies)
 					{
-						Destroy (enemies);
+						Destroy (enemy);
 					}
 				}
 				if(levels < 5)
@@ -232,9 +232,9 @@ public class BulletHit : MonoBehaviour
 				
 				if (!isDestroy)
 				{
-					foreach (GameObject enemies in Enemies)
+					foreach (GameObject enemy in Enemies)
 					{
-						Destroy (enemies);
+						Destroy (enemy);
 					}
 				}
 				if(levels < 6)
