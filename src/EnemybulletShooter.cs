@@ -17,7 +17,7 @@ public class EnemybulletShooter : MonoBehaviour
 		// object's forward, not the spawner's.
 		if (Input.GetKeyDown("return") && timetofire + 0.5f < Time.time) 
 		{
-			GameObject instantiatedProjectile = (GameObject) Instantiate(bullet.gameObject,spawner.transform.position,spawner.transform.rotation);
+			GameObject instantiatedProjectile = Instantiate(bullet.gameObject,spawner.transform.position,spawner.transform.rotation);
 
 			instantiatedProjectile.GetComponent<Rigidbody>().velocity = transform.forward*100f;
 			

@@ -26,7 +26,7 @@ public class GamePlayScript : MonoBehaviour {
 	
 	Timer gametime(int t)
 	{
-		GameObject timercopy = Instantiate(timer,Vector3.zero,Quaternion.identity) as GameObject;
+		GameObject timercopy = Instantiate(timer,Vector3.zero,Quaternion.identity);
 		timercopy.SetActive(true);
 	
 		Timer copyT = timercopy.GetComponent<Timer>();
