@@ -14,7 +14,7 @@ public class GunSelection : MonoBehaviour {
 	int[] gunPoints;
 	
 
-	int temp;
+	int gunKeyIndex;
 	
 	public GameObject right;
 	public GameObject left;
@@ -42,8 +42,8 @@ public class GunSelection : MonoBehaviour {
 		IscurrentGunLocked = false;
 		Currentindex = 0;
 		
-		// temp is 0 at this point, so this always unlocks the first gun ("Gun0").
-		PlayerPrefs.SetInt ("Gun" + temp, 1);
+		// gunKeyIndex is 0 at this point, so this always unlocks the first gun ("Gun0").
+		PlayerPrefs.SetInt ("Gun" + gunKeyIndex, 1);
 	}
 	
 	
@@ -65,8 +65,8 @@ public class GunSelection : MonoBehaviour {
 					Currentindex--;
 					Guns[Currentindex].SetActive(true);
 					
-					// temp tracks the gun index used for the "Gun"+index unlock key.
-					temp = Currentindex;
+					// gunKeyIndex is the gun index used for the "Gun"+index unlock key.
+					gunKeyIndex = Currentindex;
 					
 				}
 				
@@ -83,7 +83,7 @@ public class GunSelection : MonoBehaviour {
 					Guns[Currentindex].SetActive(true);
 					
 					if(Currentindex >0)
-						temp = Currentindex;
+						gunKeyIndex = Currentindex;
 				}
 				
 			}
@@ -116,7 +116,7 @@ public class GunSelection : MonoBehaviour {
 		
 		// Runs every frame so the lock overlay and buy button follow the gun shown after each
 		// step.
-		if(PlayerPrefs.GetInt("Gun"+temp) == 1)
+		if(PlayerPrefs.GetInt("Gun"+gunKeyIndex) == 1)
 		{
 			Locked.SetActive(false);
 			buyButton.SetActive(false);
@@ -131,7 +131,7 @@ public class GunSelection : MonoBehaviour {
 	}
 	/// <summary>
 	/// Gun 0 never counts here; it needs current &gt; 0 and a total strictly above the threshold,
-	/// and it writes the key for temp, not for current.
+	/// and it writes the key for gunKeyIndex, not for current.
 	/// </summary>
 	void CheckLocked(int current)
 	{
@@ -139,7 +139,7 @@ public class GunSelection : MonoBehaviour {
 		{
 			Debug.Log ("here");
 			IscurrentGunLocked = false;
-			PlayerPrefs.SetInt("Gun"+temp,1);
+			PlayerPrefs.SetInt("Gun"+gunKeyIndex,1);
 		}
 		else
 		{
