@@ -134,10 +134,9 @@ public class Enemy2: MonoBehaviour
 	
 	
 	
-	public float CalculateDistance(Vector3 Zombies, Vector3 target)
+	public float CalculateDistance(Vector3 position, Vector3 target)
 	{
-		float dis = Vector3.Distance(Zombies,target);
-		return dis;
+		return Vector3.Distance(position,target);
 	}
 	IEnumerator Decrease()
 	{
