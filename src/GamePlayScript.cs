@@ -4,17 +4,17 @@ public class GamePlayScript : MonoBehaviour {
 
 	// Use this for initialization
 	GameObject timer;
-	Timer t;
+	Timer templateTimer;
 	void Start () {
 
 		// The template timer is switched off so that only the instantiated copy runs.
 		timer = new GameObject("timerForgame");
-		t = timer.AddComponent<Timer>();
+		templateTimer = timer.AddComponent<Timer>();
 		timer.SetActive(false);
 		// The copy is set to 12 and activated; the returned Timer is thrown away.
 		gametime(12);
 		// Calls Start on the inactive template by hand.
-		t.Start ();
+		templateTimer.Start ();
 	}
 	
 	// Update is called once per frame
