@@ -4,12 +4,12 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md and the rules they rest on, played through the example's
+/// One test for each thing the game does and the rules they rest on, played through the example's
 /// scenes and commands. The engine's state is static, so the tests stay in this one class and run in turn.
 /// </summary>
-public class JobTests
+public class GameTests
 {
-	public JobTests()
+	public GameTests()
 	{
 		Time.timeScale = 1;
 		AudioListener.volume = 1;
@@ -49,7 +49,7 @@ public class JobTests
 	[InlineData(5, 2000, 4)]
 	[InlineData(6, 2500, 5)]
 	[InlineData(7, 3000, 6)]
-	public void J1_ScoreAtTheLevelsTargetCompletesTheMission(int scene, int target, int levelOpen)
+	public void ScoreAtTheLevelsTargetCompletesTheMission(int scene, int target, int levelOpen)
 	{
 		PlayerPrefs.SetInt("Score", 500);
 		Do("load " + scene, "wait 0.1");
@@ -71,7 +71,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J1_CompletingAnEarlierLevelKeepsALaterUnlock()
+	public void CompletingAnEarlierLevelKeepsALaterUnlock()
 	{
 		PlayerPrefs.SetInt("LevelOpen", 4);
 		Do("load 3", "score 1000");
@@ -79,7 +79,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J2_EndOfLevelButtonsLoadTheirScenesWithTimeRunning()
+	public void EndOfLevelButtonsLoadTheirScenesWithTimeRunning()
 	{
 		Do("score 1000", "click button_level");
 		Assert.Equal(2, Application.loadedLevel);
@@ -96,7 +96,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_PauseFreezesAndASecondClickOrResumeUndoesIt()
+	public void PauseFreezesAndASecondClickOrResumeUndoesIt()
 	{
 		string[] dialog = { "dia_pause", "button_resume", "button_pauseRestart", "button_pauseMain" };
 		FPSInputController input = Get<FPSInputController>("player");
@@ -119,7 +119,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_PauseRestartAndMainLoadScenes()
+	public void PauseRestartAndMainLoadScenes()
 	{
 		Do("score 100", "click button_pause", "click button_pauseRestart", "wait 0.1");
 		Assert.Equal(3, Application.loadedLevel);
@@ -132,7 +132,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J3_PauseClicksAreIgnoredAfterAGameOverUntilTheLevelStartsAgain()
+	public void PauseClicksAreIgnoredAfterAGameOverUntilTheLevelStartsAgain()
 	{
 		Do("wait 0.1");
 		Lose();
@@ -143,7 +143,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J4_EnemyWalksToThePlayerAndHitsEveryThreeSecondsInRange()
+	public void EnemyWalksToThePlayerAndHitsEveryThreeSecondsInRange()
 	{
 		Transform enemy = Find("enemy_1").transform;
 		Do("wait 4");
@@ -164,7 +164,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J5_PlayerWithNoHealthLeftFailsTheMission()
+	public void PlayerWithNoHealthLeftFailsTheMission()
 	{
 		Do("wait 20");
 		Assert.Equal(0, Get<PlayerHealthScript>("player").health);
@@ -174,7 +174,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J6_EnemyWithinTenUnitsTurnsToAndMovesAtThePlayer()
+	public void EnemyWithinTenUnitsTurnsToAndMovesAtThePlayer()
 	{
 		Transform enemy = Find("enemy_near").transform;
 		enemy.position = new Vector3(-9, 0, 0);
@@ -187,7 +187,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J7_EnemyMovesOneUnitASecondOnlyInsideItsBand()
+	public void EnemyMovesOneUnitASecondOnlyInsideItsBand()
 	{
 		Transform enemy = Find("enemy_band").transform;
 		Do("wait 1");
@@ -201,7 +201,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J8_EnemyHitByABulletIsGoneAfter08SecondsAndNotByOtherContact()
+	public void EnemyHitByABulletIsGoneAfter08SecondsAndNotByOtherContact()
 	{
 		Do("wait 0.6", "key return", "wait 0.6");
 		Assert.NotNull(Find("enemy_band"));
@@ -212,7 +212,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J9_ReturnFiresAtMostOneBulletEachHalfSecond()
+	public void ReturnFiresAtMostOneBulletEachHalfSecond()
 	{
 		Do("wait 0.6", "key return", "key return");
 		GameObject[] bullets = Host.objects.Where(g => g.name == "bullet(Clone)").ToArray();
@@ -223,7 +223,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J10_RadarDotFollowsItsEnemysX()
+	public void RadarDotFollowsItsEnemysX()
 	{
 		Do("wait 8");
 		Transform dot = Find("radarDot").transform, enemy = Find("enemy_1").transform;
@@ -234,7 +234,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J11_GameTimerEndsAfterTwelveSecondsOfGameTime()
+	public void GameTimerEndsAfterTwelveSecondsOfGameTime()
 	{
 		Do("wait 6", "click button_pause", "wait 10", "click button_resume", "wait 5.8");
 		Assert.True(Shown("timerForgame(Clone)"));
@@ -243,7 +243,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_GunSelectionStepsBuysAndSelects()
+	public void GunSelectionStepsBuysAndSelects()
 	{
 		PlayerPrefs.SetInt("Score", 1001);
 		Do("load 1", "wait 0.1");
@@ -262,7 +262,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J12_BuyIsRefusedAtNoMoreThanTheGunsPointsAndBackGoesToTheMenu()
+	public void BuyIsRefusedAtNoMoreThanTheGunsPointsAndBackGoesToTheMenu()
 	{
 		PlayerPrefs.SetInt("Score", 1000);
 		Do("load 1", "click button_right", "click button_buy");
@@ -273,7 +273,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J13_DropArrivesThenTheEnemiesAppearAndTheHelicopterFollows()
+	public void DropArrivesThenTheEnemiesAppearAndTheHelicopterFollows()
 	{
 		Do("wait 1");
 		Assert.Equal(15, Find("drop").transform.position.y, 1);
@@ -288,7 +288,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J14_HelicopterGivesInputBackFollowsThePlayerAndFadesOnContact()
+	public void HelicopterGivesInputBackFollowsThePlayerAndFadesOnContact()
 	{
 		FPSInputController input = Get<FPSInputController>("player");
 		Transform helicopter = Find("helicopter").transform;
@@ -310,7 +310,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J15_RotorTurnsSixTimesRpmDegreesASecond()
+	public void RotorTurnsSixTimesRpmDegreesASecond()
 	{
 		Do("wait 1.5");
 		Vector3 forward = Find("helicopter").transform.forward;
@@ -319,7 +319,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J16_ReturnSwitchesOffTheHelicoptersOtherScripts()
+	public void ReturnSwitchesOffTheHelicoptersOtherScripts()
 	{
 		Do("wait 0.1", "key return");
 		Assert.False(Get<HelliFollow>("helicopter").enabled);
@@ -328,7 +328,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void J17_MovementAxesMoveThePlayerUntilPaused()
+	public void MovementAxesMoveThePlayerUntilPaused()
 	{
 		Transform player = Find("player").transform;
 		Do("axis 1 0.5", "wait 1");
